@@ -100,7 +100,7 @@ namespace UnityEngine
 		{
 			foreach ( KeyValuePair<IEnumerator, double> routine in routines.ToList( ) )
 			{
-				if ( routine.Value <= Time.time && routines.ContainsKey( routine.Key ) )
+				if ( routine.Value <= Time.time )
 					Step( routine.Key );
 			}
 		}
